@@ -377,7 +377,7 @@ namespace ZwAppAuthManagedWnd
 
         private void ExtendTrialButton_Click(object sender, RoutedEventArgs e)
         {
-            ExtendTrial extendTrial = new ExtendTrial();
+            VerifyTrial extendTrial = new VerifyTrial();
             extendTrial.Show();
         }
 
