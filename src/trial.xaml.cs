@@ -378,7 +378,7 @@ namespace ZwAppAuthManagedWnd
         private void ExtendTrialButton_Click(object sender, RoutedEventArgs e)
         {
             VerifyTrial extendTrial = new VerifyTrial();
-            extendTrial.Show();
+            extendTrial.ShowDialog();
         }
 
         private string CreateInqueryUrl(string ProductVersion)
