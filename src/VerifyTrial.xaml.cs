@@ -115,10 +115,10 @@ namespace ZwAppAuthManagedWnd
             else
             {
                 string message = Properties.ZwAppAuthResources.ID_Trial_CannotFindFile;
-                Message w32 = new Message(message);
-                w32.Owner = this;
-                w32.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
-                w32.ShowDialog();
+                Message messageBox = new Message(message);
+                messageBox.Owner = this;
+                messageBox.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
+                messageBox.ShowDialog();
 
             }
             this.Close();
