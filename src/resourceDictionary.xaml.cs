@@ -19,7 +19,7 @@ namespace ZwAppAuthManagedWnd
 
     public partial class ZwAppAuthResources : ResourceDictionary
     {
-        #region m
+        #region 属性
         //设置字符标签(更方便代码中重用)
         public static string LocalIdString { get { return mLocalIdString; } set { mLocalIdString = value; } }               //本地化id
         public static string ProductNameString { get { return mProductNameString; } set { mProductNameString = value; } }  //产品名称
