@@ -60,8 +60,7 @@ namespace ZwAppAuthManagedWnd
                     string ProductType = ini.ReadValue("PartnerOEM", "Type");
                     if (!string.IsNullOrEmpty(ProductType) && string.Compare(ProductType.ToLower(), "oem") == 0)
                     {
-                        int dwGroup = 0;
-                        dwGroup = System.Convert.ToInt32(ini.ReadValue("Display", "Group"));
+                        int dwGroup = System.Convert.ToInt32(ini.ReadValue("Display", "Group"));
                         if (dwGroup != 0) 
                         {
                             GroupValue = dwGroup;

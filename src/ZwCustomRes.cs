@@ -46,8 +46,7 @@ namespace ZwAppAuthManagedWnd
         }
         public string GetOEMString(string strID)//用于在本地资源文件中获取定制字符串资源
         {
-            string str = "";
-            str = rs.GetResource(strID, ZwAuthHelpTools.EnumAppResourceType.RT_String, new System.Drawing.Size(0, 0)).ToString();
+            string str = rs.GetResource(strID, ZwAuthHelpTools.EnumAppResourceType.RT_String, new System.Drawing.Size(0, 0)).ToString();
             int pos = str.IndexOf('\0');
             if (pos > -1) str = str.Substring(0, pos);//截断非法字符
             return str;
@@ -72,11 +71,11 @@ namespace ZwAppAuthManagedWnd
                 s = System.IO.Path.GetDirectoryName(s);
                 if (Properties.ZwAppAuthResources.Culture != null)
                 {
-                    s = s + "\\" + Properties.ZwAppAuthResources.Culture.Name.ToString() + "\\ZwCustomRes.dll";
+                    s = s + "\\" + Properties.ZwAppAuthResources.Culture.Name + "\\ZwCustomRes.dll";
                 }
                 else
                 {
-                    s = s + "\\" + System.Threading.Thread.CurrentThread.CurrentCulture.Name.ToString() + "\\ZwCustomRes.dll";
+                    s = s + "\\" + System.Threading.Thread.CurrentThread.CurrentCulture.Name + "\\ZwCustomRes.dll";
                 }
                 mAppCustomResFileName = s;
             }
