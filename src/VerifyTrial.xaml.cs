@@ -21,7 +21,7 @@ namespace ZwAppAuthManagedWnd
             Verify  = 1,        //验证成功关闭
             Active  = 2,        //点击激活进行关闭
         }
-        private int m_ActOpt = 0;
+        private int m_ActOpt = (int)ActOpt.Close;
         #endregion
         #region 成员
         public VerifyTrial()

@@ -7,7 +7,7 @@ namespace ZwAppAuthManagedWnd
 {
     public partial class Retry : Window
     {
-        private int m_ActOpt = 0;
+        private int m_ActOpt = (int)ActOpt.Close;
         private enum ActOpt
         {
             Close = 0,
